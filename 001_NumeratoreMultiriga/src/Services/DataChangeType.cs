@@ -1,4 +1,4 @@
-namespace Catalogo172026.UI.Shared.Services;
+namespace NumeratoreMultiriga.Services;
 
 /// <summary>
 /// Tipo di modifica ai dati che innesca il refresh.

@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace NumeratoreMultiriga;
+
+public partial class SettingsView : UserControl
+{
+    public SettingsView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,38 @@
+using Avalonia;
+using Avalonia.Headless;
+using Microsoft.EntityFrameworkCore;
+using NumeratoreMultiriga;
+using NumeratoreMultiriga.Data;
+using Velopack;
+
+[assembly: AvaloniaTestApplication(typeof(NumeratoreMultiriga.Tests.TestDb))]
+
+namespace NumeratoreMultiriga.Tests;
+
+/// <summary>
+/// A SQLite file of the test's own, with the schema created, removed on Dispose; also the headless
+/// start of the real App, with Velopack set up as Program.Main does.
+/// </summary>
+public sealed class TestDb : IDisposable
+{
+    private readonly string _path = Path.Combine(Path.GetTempPath(), $"numeratore-test-{Guid.NewGuid():N}.db");
+
+    public TestDb()
+    {
+        Options = new DbContextOptionsBuilder<AppDbContext>().UseSqlite($"Data Source={_path}").Options;
+        using var db = NewContext();
+        db.Database.EnsureCreated();
+    }
+
+    public DbContextOptions<AppDbContext> Options { get; }
+
+    public AppDbContext NewContext() => new(Options);
+
+    public void Dispose() => File.Delete(_path);
+
+    public static AppBuilder BuildAvaloniaApp()
+    {
+        VelopackApp.Build().Run();
+        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+    }
+}
