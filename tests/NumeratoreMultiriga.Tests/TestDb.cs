@@ -1,5 +1,6 @@
 using Avalonia;
 using Avalonia.Headless;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using NumeratoreMultiriga;
 using NumeratoreMultiriga.Data;
@@ -28,7 +29,13 @@ public sealed class TestDb : IDisposable
 
     public AppDbContext NewContext() => new(Options);
 
-    public void Dispose() => File.Delete(_path);
+    public void Dispose()
+    {
+        // SQLite keeps pooled connections and the WAL files beside the database until cleared.
+        SqliteConnection.ClearAllPools();
+        foreach (var suffix in new[] { "", "-wal", "-shm" })
+            File.Delete(_path + suffix);
+    }
 
     public static AppBuilder BuildAvaloniaApp()
     {

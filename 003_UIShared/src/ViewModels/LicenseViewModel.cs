@@ -35,7 +35,6 @@ public partial class LicenseViewModel : ViewModelBase
 
         if (status == LicenseStatus.Valid)
         {
-            ErrorMessage = string.Empty;
             ActivationSucceeded?.Invoke(this, EventArgs.Empty);
             return;
         }
