@@ -1,3 +1,4 @@
+using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using NumeratoreMultiriga.Messages;
@@ -39,7 +40,7 @@ public partial class DisplayViewModel : ViewModelBase
         _productService.DataChanged += ReloadProducts;
 
         // Due time zero sets the clock at once, then every minute; the callback runs on a
-        // thread-pool thread, not the UI thread.
+        // thread-pool thread, so UpdateClock posts the change to the UI thread.
         _timer = new System.Threading.Timer(UpdateClock, null, TimeSpan.Zero, TimeSpan.FromMinutes(1));
 
         // Inizializzazione dati
@@ -88,6 +89,6 @@ public partial class DisplayViewModel : ViewModelBase
     private void UpdateClock(object? state)
     {
         
-        CurrentTime = DateTime.Now.ToString("HH:mm");
+        Dispatcher.UIThread.Post(() => CurrentTime = DateTime.Now.ToString("HH:mm"));
     }
 }

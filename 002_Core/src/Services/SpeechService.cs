@@ -33,7 +33,7 @@ public class SpeechService
         {
             var startInfo = new ProcessStartInfo("say");
             startInfo.ArgumentList.Add(text ?? string.Empty);
-            Process.Start(startInfo);
+            Process.Start(startInfo)?.Dispose();
         }
         else // Linux — Piper TTS
         {
@@ -45,7 +45,7 @@ public class SpeechService
             // This fills $0 for bash -c; the text follows as $1.
             startInfo.ArgumentList.Add("bash");
             startInfo.ArgumentList.Add(text ?? string.Empty);
-            Process.Start(startInfo);
+            Process.Start(startInfo)?.Dispose();
         }
     }
 }

@@ -94,8 +94,10 @@ public class UpdateService : IDisposable
         catch (Exception ex)
         {
             // Log per debug
+            var logFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "NumeratoreMultiriga");
+            Directory.CreateDirectory(logFolder);
             File.AppendAllText(
-                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "NumeratoreMultiriga", "update.log"),
+                Path.Combine(logFolder, "update.log"),
                 $"{DateTime.Now:HH:mm:ss} {ex.Message}{Environment.NewLine}");
         }
     }
