@@ -73,7 +73,7 @@ public partial class MainWindowViewModel : ViewModelBase
     {
         if (await DialogService.ShowAsync(null, "Chiusura App", "Confermi di voler chiudere la app?", DialogMode.YesNo, DialogIcon.Logout, "Conferma", "Annulla"))
         {
-            System.Environment.Exit(0);
+            Environment.Exit(0);
         }
     }
     #endregion
@@ -99,7 +99,7 @@ public partial class MainWindowViewModel : ViewModelBase
     private void OnRestartRequired()
     {
         // Marshalled to the UI thread for the same reason as OnUpdateDownloading.
-        Dispatcher.UIThread.Post(async () =>
+        Dispatcher.UIThread.Post(() =>
         {
             IsUpdateDownloading = false;
         });

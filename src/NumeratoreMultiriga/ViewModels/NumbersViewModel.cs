@@ -44,10 +44,10 @@ public partial class NumbersViewModel : ViewModelBase
 
     public async Task LoadProductsAsync()
     {
-        var settings = await _productService.GetAllAsync();
+        var products = await _productService.GetAllAsync();
 
         Products = new ObservableCollection<ProductSettingViewModel>(
-            settings.Select(x => new ProductSettingViewModel(x))
+            products.Select(x => new ProductSettingViewModel(x))
         );
     }
 

@@ -49,11 +49,11 @@ public partial class ProductSettingViewModel : ViewModelBase
         }
     }
 
-    public Avalonia.Media.Color Colour
+    public Color Colour
     {
         // Color.Parse throws on a string it cannot read, so a malformed stored hex value breaks
         // this getter.
-        get => Avalonia.Media.Color.Parse(Model.ColourHex);
+        get => Color.Parse(Model.ColourHex);
         set
         {
             // Color.ToString gives the eight-digit #AARRGGBB form, so a six-digit stored value
@@ -107,9 +107,9 @@ public partial class ProductSettingViewModel : ViewModelBase
         }
     }
 
-    public Avalonia.Media.Color ProductColour
+    public Color ProductColour
     {
-        get => Avalonia.Media.Color.Parse(Model.ProductColourHex);
+        get => Color.Parse(Model.ProductColourHex);
         set
         {
             // Same eight-digit hex conversion as Colour, so the first change from a six-digit
@@ -157,9 +157,9 @@ public partial class ProductSettingViewModel : ViewModelBase
         }
     }
 
-    public Avalonia.Media.Color SequenceColour
+    public Color SequenceColour
     {
-        get => Avalonia.Media.Color.Parse(Model.SequenceColourHex);
+        get => Color.Parse(Model.SequenceColourHex);
         set
         {
             // Same eight-digit hex conversion as Colour.
